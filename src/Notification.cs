@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using com.ralvetro.services;
+using Analytics = com.ralvetro.services.Analytics;
 
 /// <summary>
 /// Pop-up layer singleton; it sets pauseWhenGameIsPaused off so its tweens keep running while the

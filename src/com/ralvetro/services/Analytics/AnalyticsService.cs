@@ -6,6 +6,7 @@ using UnityEngine.Analytics;
 
 namespace com.ralvetro.services.Analytics
 {
+    using Analytics = UnityEngine.Analytics.Analytics;
     public static class AnalyticsService
     {
         private const string KEY_FB_LOGIN = "keyFBLogIn";

@@ -1,0 +1,6 @@
+public enum ObstacleType
+{
+    ZIG_ZAG,
+    JUMPING,
+    RANDOM_ROTATION
+}
