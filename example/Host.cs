@@ -124,7 +124,8 @@ public static class Host
         foreach (var text in UnityEngine.Object.FindObjectsOfType<TextMesh>())
             lines.Add(text.name + ": " + text.text.Replace("\n", "\\n"));
         lines.Add("shown: " + string.Join(", ", Scene.visuals.Where(g => g && g.activeInHierarchy).Select(g => g.name)));
-        if (Notification.isOpened) lines.Add("pop-up: " + Notification.Instance.CURRENT_ACTION);
+        if (Notification.isOpened) lines.Add("pop-up: " + Notification.Instance.CURRENT_ACTION +
+            (Notification.Instance.UICharacterImage.activeSelf ? ", character " + Notification.Instance.characterImage.sprite?.name : ""));
         lines.Add("balance: " + PlayerPrefs.GetInt("vc"));
         if (GlobalData.isInGamePlay)
         {

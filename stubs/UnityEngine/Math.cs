@@ -133,7 +133,8 @@ namespace UnityEngine
             }
             var q = new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
             float n = MathF.Sqrt(Dot(q, q));
-            return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+            // Normalised as Unity does: no rotation where there is none to normalise.
+            return n < 1e-5f ? identity : new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
         }
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
