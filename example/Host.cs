@@ -21,7 +21,6 @@ public static class Host
     {
         Scene.Register();
         quit = false;
-        Application.quitting += () => quit = true;
         Time.timeScale = 1f;
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         Wait(1f);

@@ -1,6 +1,7 @@
 using System;
 
 // The start: builds the scene and reads commands, one a line, until "quit" or the end of input.
+UnityEngine.Application.quitting += () => Host.quit = true;
 Host.Start();
 Print();
 string line;
@@ -9,7 +10,7 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
     Console.WriteLine("> " + line);
     string error = Host.Run(line);
     if (error != null) Console.WriteLine(error);
-    if (!Host.quit) Print();
+    Print();
 }
 
 static void Print()

@@ -51,7 +51,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -104,10 +103,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, null, options);
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class YieldInstruction { }
     public class WaitForSeconds : YieldInstruction
@@ -217,7 +213,7 @@ namespace UnityEngine
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            var live = FindObjectsOfTypeAll();
+            var live = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (var b in live)
                 if (!b.started && Running(b)) { b.started = true; Call(b, "Start"); }
             foreach (var b in live) if (b.started && Running(b)) Call(b, "Update");
@@ -236,8 +232,6 @@ namespace UnityEngine
             foreach (var b in live) if (b.started && Running(b)) Call(b, "LateUpdate");
             EndOfFrame();
         }
-
-        static MonoBehaviour[] FindObjectsOfTypeAll() => Object.FindObjectsOfType<MonoBehaviour>();
 
         static void EndOfFrame()
         {

@@ -76,7 +76,7 @@ namespace UnityEngine
                 return prefs;
             }
         }
-        public static void Save()
+        static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
             System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Prefs));
