@@ -26,9 +26,14 @@ public static class Host
         Wait(1f);
     }
 
-    public static void Wait(float seconds)
+    /// <summary>Runs frames, as fast as they go, or paced to the clock where a background task needs the time.</summary>
+    public static void Wait(float seconds, bool paced = false)
     {
-        for (float t = 0; t < seconds - Step / 2; t += Step) Engine.Frame(Step);
+        for (float t = 0; t < seconds - Step / 2; t += Step)
+        {
+            Engine.Frame(Step);
+            if (paced) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(Step));
+        }
     }
 
     /// <summary>Runs one command line; returns what went wrong, or null.</summary>
@@ -51,6 +56,10 @@ public static class Host
                     break;
                 case "quests": PlayGamesPlatform.Instance.Quests.Choose(args[0], args[1]); break;
                 case "permission": com.ralvetro.unitynative.Permission.nextAnswer = args[0]; return null;
+                case "task":
+                    new SleepTask { seconds = float.Parse(args[0], CultureInfo.InvariantCulture) }.Execute();
+                    Wait(1f, true);
+                    return null;
                 default:
                     string error = Call(verb, args);
                     if (error != null) return error;
@@ -102,7 +111,12 @@ public static class Host
         }
         var parameters = method.GetParameters();
         var values = parameters.Select((p, i) => i < args.Count ? Parse(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-        try { method.Invoke(target, values); }
+        try
+        {
+            object result = method.Invoke(target, values);
+            if (method.ReturnType != typeof(void)) Debug.Log("returned: " + (result is IEnumerable<UnityEngine.Object> objects
+                ? (objects.Any() ? string.Join(", ", objects.Select(o => o.name)) : "none") : result));
+        }
         catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         return null;
     }
@@ -126,6 +140,10 @@ public static class Host
         if (Notification.isOpened) lines.Add("pop-up: " + Notification.Instance.CURRENT_ACTION +
             (Notification.Instance.UICharacterImage.activeSelf ? ", character " + Notification.Instance.characterImage.sprite?.name : ""));
         lines.Add("balance: " + PlayerPrefs.GetInt("vc"));
+        if (CameraView.Instance) lines.Add("camera: " + CameraView.Instance.transform.position);
+        foreach (var billboard in UnityEngine.Object.FindObjectsOfType<Billboard>()) lines.Add("billboard: " + billboard.transform.forward);
+        foreach (var saw in UnityEngine.Object.FindObjectsOfType<MoveX>()) lines.Add("saw: " + saw.transform.position);
+        if (CharacterRotation.Instance) lines.Add("preview: " + CharacterRotation.Instance.characterTransform.rotation.eulerAngles);
         if (GlobalData.isInGamePlay)
         {
             lines.Add("run: score " + ScoreManager.score + (GlobalData.isInTutorial ? ", tutorial" : "") +

@@ -10,7 +10,7 @@ public class SoundManager : MonoBehaviour
 
     public AudioSource button, spike, celebrate, notEnoughRuby;
 
-    private const string SOUND_KEY = "sound";
+    public const string SOUND_KEY = "sound";
 
     private void Awake()
     {

@@ -18,6 +18,11 @@ public class UISound : MonoBehaviour
         }
     }
 
+    private void Start()
+    {
+        CheckSound(PlayerPrefs.GetInt(SoundManager.SOUND_KEY, 1) == 1);
+    }
+
     public static void CheckSound(bool isSoundOn)
     {
         if (Instance != null)

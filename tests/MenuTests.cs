@@ -200,7 +200,9 @@ public class SoundTests : SceneTest
         Assert.Contains("SoundOffIcon", Shown(screen));
         Assert.DoesNotContain("Sound: ButtonSound", screen);
         Host.Start();
-        Assert.DoesNotContain("Sound: ButtonSound", Do("UIButton.PlaySound"));
+        screen = Do("UIButton.PlaySound");
+        Assert.DoesNotContain("Sound: ButtonSound", screen);
+        Assert.Contains("SoundOffIcon", Shown(screen));
         screen = Do("UIButton.ToggleSound");
         Assert.Contains("Sound: ButtonSound", screen);
         Assert.Contains("SoundOnIcon", Shown(screen));

@@ -101,6 +101,12 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z) =>
             Axis(Vector3.up, y) * Axis(new Vector3(1, 0, 0), x) * Axis(Vector3.forward, z);
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
+        /// <summary>The angles that Euler turns back into this rotation, each in 0..360.</summary>
+        public Vector3 eulerAngles => new Vector3(
+            Degrees(MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1f, 1f))),
+            Degrees(MathF.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y))),
+            Degrees(MathF.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))));
+        static float Degrees(float radians) => (radians / Mathf.Deg2Rad % 360 + 360) % 360;
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
