@@ -147,9 +147,9 @@ public class Localize : MonoBehaviour {
 			// "Play" and value "Go, now".
 			string[] keyValue = getAL.Split(new char[]{','}, 2);
 			try{
-				// A line with no comma has no value part and is skipped; a repeated key makes Add
-				// throw ArgumentException, which this catch does not handle.
-				currentLanguageKeyPair.Add(keyValue[0], keyValue[1]);
+				// A line with no comma has no value part and is skipped; a repeated key keeps its
+				// last value.
+				currentLanguageKeyPair[keyValue[0]] = keyValue[1];
 			}catch(System.IndexOutOfRangeException e){
 				System.Console.Write(e);	
 			}
@@ -157,9 +157,7 @@ public class Localize : MonoBehaviour {
 	}
 
 	public string  GetTextWithVariableKey(string key){
-		// Always yields the name of the captured parameter, "key", not its value, so every call
-		// looks up the same entry.
-		string variableName = GetMemberName (() => key);
+		string variableName = key;
 		Debug.Log(variableName);
 		return currentLanguageKeyPair [variableName];
 	}

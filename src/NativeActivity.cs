@@ -29,7 +29,7 @@ public class NativeActivity : MonoBehaviour
     {
         // The Java class must be named Permission inside this package, or the call fails at
         // runtime.
-        AndroidJavaClass ajc = new AndroidJavaClass(UNITY_PACKAGE_NAME + ".Permission");
+        using AndroidJavaClass ajc = new AndroidJavaClass(UNITY_PACKAGE_NAME + ".Permission");
         // hasPermission method is static
         return ajc.CallStatic<bool>("hasPermission", GetPermissionString(permission));
     }
@@ -39,7 +39,7 @@ public class NativeActivity : MonoBehaviour
     /// </summary>
     public static void RequestPremission(AndroidPermission permission)
     {
-        AndroidJavaClass ajc = new AndroidJavaClass(UNITY_PACKAGE_NAME + ".Permission");
+        using AndroidJavaClass ajc = new AndroidJavaClass(UNITY_PACKAGE_NAME + ".Permission");
         // requestPermission method is static
         ajc.CallStatic("requestPermission", GetPermissionString(permission));
     }

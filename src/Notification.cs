@@ -21,8 +21,7 @@ public class Notification : TimeScaleIndependentUpdate {
 	/// </summary>
 	public static bool isNotificationZoomBusy;
 	/// <summary>
-	/// Shared by every _FadeTo run; while it is true, _ClosingPopUp exits without closing or
-	/// calling its callback.
+	/// Shared by every _FadeTo run; while it is true, _ClosingPopUp waits before closing.
 	/// </summary>
 	public static bool isNotificationFadeBusy;
 	/// <summary>
@@ -136,7 +135,7 @@ public class Notification : TimeScaleIndependentUpdate {
 		isOpened = true;
 		canvas.SetActive (true);
 		// Fades to 0.9 alpha; this sets isNotificationFadeBusy, so a close requested within 0.2 s
-		// is ignored.
+		// waits for it.
 		StartCoroutine(_FadeTo(NotificationPanel,0.9f,0.2f));
 		UIPopUpTitle.text=title;
 		UIPopUpDescription.text=description;
@@ -453,8 +452,7 @@ public class Notification : TimeScaleIndependentUpdate {
 				ClosePopUp((isClosed)=> {
 					// Watch ad
 					Analytics.AnalyticsService.Report("Expert_Revival_Took_By_Video");
-					// DoRevive runs when the ad callback fires, whatever isVideoFinished holds.
-					AdService.ShowVideoAd((isVideoFinished)=>{GameManager.Instance.DoRevive();});
+					AdService.ShowVideoAd((isVideoFinished)=>{if (isVideoFinished) GameManager.Instance.DoRevive();});
 					isClicked=false;
 				});
 				break;
@@ -523,10 +521,11 @@ public class Notification : TimeScaleIndependentUpdate {
 		StartCoroutine( Actions.ZoomTo (UIProgressBarLoading, PV.V_0_0_0,0.2f));
 		// A target of -0.1 makes alpha reach 0 before t reaches 1, because Color clamps the
 		// negative value.
-		StartCoroutine(Actions.FadeTo(UIProgressBarPanel,-0.1f,0.2f));
+		StartCoroutine(Actions.FadeTo(NotificationPanel,-0.1f,0.2f));
 		yield return PV.W_P2;
 
 		UIParentProgressBar.SetActive(false);
+		canvas.SetActive(false);
 	}
 
 	//UI_COROUTINE
@@ -546,8 +545,8 @@ public class Notification : TimeScaleIndependentUpdate {
 	//UI_COROUTINE
 	IEnumerator _ClosingPopUp (System.Action<bool> isClosed) 
 	{
-		if (isNotificationFadeBusy) {
-			yield break;
+		while (isNotificationFadeBusy) {
+			yield return null;
 		}
 		//Rate up
 		RateApp.isNeedToShowRate = false;

@@ -34,6 +34,8 @@ public class Obstacle : MonoBehaviour {
         // Start and target begin equal, so the first Jump call only plays the arc in place before
         // the real targets are set.
         targetPositon = startPosition; 
+        jumpTime = 0;
+        currentRotation = targetRotation = mesh.transform.localRotation;
         if (type == ObstacleType.ZIG_ZAG)
         {
             transform.position = startPosition;

@@ -135,10 +135,8 @@ public class UIButton : MonoBehaviour
     public void Revive()
     {
         SoundManager.Instance.PlaySound(SoundManager.Instance.button);
-        // The revive is granted whatever the callback reports, since isVideoFinished is not
-        // checked.
         AdService.ShowVideoAd((bool isVideoFinished) => {
-            GameManager.Instance.DoRevive();
+            if (isVideoFinished) GameManager.Instance.DoRevive();
         });
     }
 
@@ -151,6 +149,7 @@ public class UIButton : MonoBehaviour
         // The reward is fixed at 25 and shown and given in the callback; the rubyCount parameter
         // is not used.
         AdService.ShowVideoAd((bool isVideoFinished) => {
+            if (!isVideoFinished) return;
             Notification.Instance.rubyCount.text = 25.ToString();
             SoundManager.Instance.PlaySound(SoundManager.Instance.celebrate);
             Notification.Instance.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.congratulation)),Localize.Instance.GetTextValue("you_won"),Notification.TYPE.RUBY,false);

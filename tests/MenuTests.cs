@@ -32,6 +32,7 @@ public class LanguageTests : SceneTest
         Assert.Contains("play: Play", screen);
         Assert.Contains("tap_to_play: Tap\\nto play", screen);
         Assert.Equal("", Localize.Instance.GetTextValue("no_such_key"));
+        Assert.Equal("Play", Localize.Instance.GetTextWithVariableKey("play"));
     }
 }
 
@@ -98,13 +99,12 @@ public class PopUpTests : SceneTest
     }
 
     [Fact]
-    public void CloseDuringTheOpeningFadeIsIgnored()
+    public void SubmitDuringTheOpeningFadeClosesAfterIt()
     {
         Notification.Instance.OpenPopUp("Title", "Text", Notification.TYPE.SUCCESS);
-        Notification.Instance.ClosePopUp();
-        Host.Wait(1f);
+        Notification.Instance.Submit();
         Assert.True(Notification.isOpened);
-        Close();
+        Host.Wait(1f);
         Assert.False(Notification.isOpened);
     }
 
@@ -174,6 +174,10 @@ public class PageTests : SceneTest
         Assert.False(old);
         Assert.True(GameManager.Instance);
         Assert.False(Navigation.Instance.isInLoading);
+        Notification.Instance.ShowProgressBar(_ => Notification.Instance.HideProgressBar());
+        Host.Wait(1f);
+        Assert.False(Notification.Instance.canvas.activeSelf);
+        Assert.True(Notification.Instance.NotificationPanel.color.a <= 0);
     }
 
     [Fact]
