@@ -69,6 +69,6 @@ public class GameManager : MonoBehaviour
             platformPool.SetActiveInScope(platform, true);
         }
         AnalyticsService.ReportGameMode(mode);
-        AnalyticsService.ReportPlayWithCharacter(PlayerPrefs.GetString(PurchaseManager.CHARACTER_KEY, PurchaseManager.Insatnce.items[0].name));
+        AnalyticsService.ReportPlayWithCharacter(PlayerPrefs.GetString(PurchaseManager.CHARACTER_KEY, PurchaseManager.Instance.items[0].name));
     }
 }

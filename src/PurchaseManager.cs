@@ -7,7 +7,7 @@ using com.ralvetro.services.Analytics;
 /// </summary>
 public class PurchaseManager : MonoBehaviour
 {
-    public static PurchaseManager Insatnce;
+    public static PurchaseManager Instance;
 
     public const string CHARACTER_KEY = "character";
 
@@ -19,9 +19,9 @@ public class PurchaseManager : MonoBehaviour
 
     private void Awake()
     {
-        if (Insatnce == null)
+        if (Instance == null)
         {
-            Insatnce = this;
+            Instance = this;
         }
     }
 

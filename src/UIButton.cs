@@ -173,7 +173,7 @@ public class UIButton : MonoBehaviour
     {
         // The popup sprite is taken from the unlocked item before the popup opens, so the popup
         // shows that character.
-        ItemInfo itemInfo = PurchaseManager.Insatnce.UnlockRandomCharacter();
+        ItemInfo itemInfo = PurchaseManager.Instance.UnlockRandomCharacter();
         Notification.Instance.characterImage.sprite = itemInfo.characterImage.sprite;
         Notification.Instance.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.congratulation)), Localize.Instance.GetTextValue("unlocked"), Notification.TYPE.CHARACTER_UNLOCK, false);
         SoundManager.Instance.PlaySound(SoundManager.Instance.celebrate);

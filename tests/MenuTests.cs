@@ -265,19 +265,19 @@ public class RubyTests : SceneTest
     public void ItemsAreTexturedSelectedBoughtAndUnlocked()
     {
         Do("UIButton.Purchase");
-        var marble = PurchaseManager.Insatnce.items.Single(i => i.name == "Marble");
+        var marble = PurchaseManager.Instance.items.Single(i => i.name == "Marble");
         Assert.Same(marble.texture, marble.meshRenderer.material.mainTexture);
         var screen = Do("ItemInfo.Select @Fox");
         Assert.Contains("Animator NotEnoughRubies: TriggerNotEnoughCurrency", screen);
         Assert.Contains("Sound: NotEnoughRubySound", screen);
-        Store.Give("vc", PurchaseManager.Insatnce.price);
+        Store.Give("vc", PurchaseManager.Instance.price);
         screen = Do("ItemInfo.Select @Fox");
         Assert.Contains("balance: 0", screen);
         Assert.DoesNotContain("FoxLocker", Shown(screen));
         Assert.Contains("Analytics: Character_Purchased_ {name: Fox}", screen);
         Do("ItemInfo.Select @Panda");
         Assert.Equal("Panda", PlayerPrefs.GetString(PurchaseManager.CHARACTER_KEY));
-        Assert.Same(PurchaseManager.Insatnce.items[0].characterRotationT, CharacterRotation.Instance.characterTransform);
+        Assert.Same(PurchaseManager.Instance.items[0].characterRotationT, CharacterRotation.Instance.characterTransform);
         Assert.Contains("pop-up: ERROR, character Rabbit", Do("UIButton.UnlockRandomCharacter"));
         Host.Start();
         Assert.StartsWith("shown: MarbleLocker, SoundOnIcon", Shown(Do("UIButton.Purchase")));
