@@ -37,18 +37,18 @@ public class NativeActivity : MonoBehaviour
     /// <summary>
     /// Returns at once; the outcome comes later through one of the three events.
     /// </summary>
-    public static void RequestPremission(AndroidPermission permission)
+    public static void RequestPermission(AndroidPermission permission)
     {
         using AndroidJavaClass ajc = new AndroidJavaClass(UNITY_PACKAGE_NAME + ".Permission");
         // requestPermission method is static
         ajc.CallStatic("requestPermission", GetPermissionString(permission));
     }
 
-    private static string GetPermissionString(AndroidPermission permittion)
+    private static string GetPermissionString(AndroidPermission permission)
     {
         // The enum member name must match the Android constant exactly, e.g. CAMERA gives
         // "android.permission.CAMERA".
-        return "android.permission." + permittion.ToString();
+        return "android.permission." + permission.ToString();
     }
 
     // Called by Java side when permission is granted

@@ -15,7 +15,7 @@ public class Obstacle : MonoBehaviour {
     
 
     private float jumpTime;
-    private Vector3 targetPositon;
+    private Vector3 targetPosition;
 	private Vector3 startPosition;
     private Vector3 dir;
     private Quaternion currentRotation;
@@ -33,7 +33,7 @@ public class Obstacle : MonoBehaviour {
         startPosition = ObstacleController.Instance.GetSpawnPosition(type != ObstacleType.ZIG_ZAG);
         // Start and target begin equal, so the first Jump call only plays the arc in place before
         // the real targets are set.
-        targetPositon = startPosition; 
+        targetPosition = startPosition; 
         jumpTime = 0;
         currentRotation = targetRotation = mesh.transform.localRotation;
         if (type == ObstacleType.ZIG_ZAG)
@@ -91,7 +91,7 @@ public class Obstacle : MonoBehaviour {
             // jumpTime can pass 1 on the last frame, which makes the sine negative; clamping keeps
             // the obstacle from dipping below its path.
             v.y = v.y < 0 ? 0 : v.y;
-            transform.position = Vector3.Lerp(this.startPosition, this.targetPositon, jumpTime ) + v* jumpHeight;
+            transform.position = Vector3.Lerp(this.startPosition, this.targetPosition, jumpTime ) + v* jumpHeight;
             mesh.transform.localRotation = Quaternion.Slerp(this.currentRotation, this.targetRotation, jumpTime);
         }
         else
@@ -100,7 +100,7 @@ public class Obstacle : MonoBehaviour {
             this.startPosition = transform.position;
             // Targets build on the previous target rather than the current position, so every hop
             // moves exactly one dir.
-            this.targetPositon = this.targetPositon + this.dir;
+            this.targetPosition = this.targetPosition + this.dir;
             this.currentRotation = this.mesh.transform.localRotation;
             if (this.type == ObstacleType.JUMPING)
             {
@@ -110,7 +110,7 @@ public class Obstacle : MonoBehaviour {
             {
                 // Random-rotation obstacles also pick a new sideways lane between -2 and 2 on each
                 // hop.
-                targetPositon.x = Random.Range(-2f, 2f);
+                targetPosition.x = Random.Range(-2f, 2f);
 
                 this.targetRotation = this.mesh.transform.localRotation * Quaternion.Euler(new Vector3(Random.Range(-180, 120), Random.Range(-180, 120), Random.Range(-180, 120)));
             }

@@ -228,9 +228,9 @@ public class UIButton : MonoBehaviour
     public void RotateWheel()
     {
         // The callback's int is the amount shown in the popup; no currency is given here.
-        UIFortune.Instance.Rotate(delegate (int isFinished) {
+        UIFortune.Instance.Rotate(delegate (int wonAmount) {
 
-            Notification.Instance.rubyCount.text = isFinished.ToString();
+            Notification.Instance.rubyCount.text = wonAmount.ToString();
             SoundManager.Instance.PlaySound(SoundManager.Instance.celebrate);
             Notification.Instance.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.congratulation)), Localize.Instance.GetTextValue("you_won"),Notification.TYPE.RUBY,false);
         });
