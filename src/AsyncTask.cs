@@ -15,11 +15,9 @@ public class AsyncTask {
     /// <value> true if this instance is done, false if not. </value>
     public bool IsDone {
         get {
-            bool tmp;
             lock (_lock) {
-                tmp = isFinished;
+                return isFinished;
             }
-            return tmp;
         }
         set {
             lock (_lock) {

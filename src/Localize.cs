@@ -136,16 +136,12 @@ public class Localize : MonoBehaviour {
 		PlayerPrefs.SetString (LANGUAGE_KEY, currentLanguage);
 		// Lines are split on Environment.NewLine, so a file saved with other line endings may come
 		// through as a single line.
-		string[] allText = new string[GetAllText().Split(new string[]{System.Environment.NewLine}, System.StringSplitOptions.RemoveEmptyEntries).Length];;
-		for (int i = 0; i < allText.Length; i++) {
-			allText [i] = GetAllText ().Split (new string[]{System.Environment.NewLine}, System.StringSplitOptions.RemoveEmptyEntries) [i]; 
-		}
+		string[] allText = GetAllText().Split(new string[]{System.Environment.NewLine}, System.StringSplitOptions.RemoveEmptyEntries);
 		
 		for (int i = 0; i < allText.Length; i++) {
-			string getAL = allText [i];
 			// Splits at the first comma only, so values may hold commas: "Play,Go, now" gives key
 			// "Play" and value "Go, now".
-			string[] keyValue = getAL.Split(new char[]{','}, 2);
+			string[] keyValue = allText [i].Split(new char[]{','}, 2);
 			try{
 				// A line with no comma has no value part and is skipped; a repeated key keeps its
 				// last value.
@@ -157,9 +153,8 @@ public class Localize : MonoBehaviour {
 	}
 
 	public string  GetTextWithVariableKey(string key){
-		string variableName = key;
-		Debug.Log(variableName);
-		return currentLanguageKeyPair [variableName];
+		Debug.Log(key);
+		return currentLanguageKeyPair [key];
 	}
 	
 	

@@ -112,7 +112,7 @@ public class Notification : TimeScaleIndependentUpdate {
 	public void ShowProgressBar(System.Action<bool> isShowing)
 	{
 		// The callback fires only after both 0.2 s zoom steps have run.
-		StartCoroutine( _ShowingProgressBar((isShown)=> {isShowing(isShown==true?true:false);}));
+		StartCoroutine( _ShowingProgressBar(isShowing));
 	}
 	
 	public void HideProgressBar()
@@ -422,7 +422,7 @@ public class Notification : TimeScaleIndependentUpdate {
 	/// the close.
 	/// </summary>
 	public void ClosePopUp(System.Action<bool> done) {
-		StartCoroutine(_ClosingPopUp((isClosed)=> {done(isClosed==true?true:false);}));
+		StartCoroutine(_ClosingPopUp(done));
 	}
 
 	public void Submit(bool loadMainMenu=false)
@@ -446,7 +446,7 @@ public class Notification : TimeScaleIndependentUpdate {
 					RateApp.Rate ();
 					isClicked=false;
 					RateApp.DoNotShowRateOffer ();
-				});;
+				});
 				break;
 			case TYPE.REVIVAL:
 				ClosePopUp((isClosed)=> {

@@ -166,8 +166,7 @@ public class PlatformView : MonoBehaviour
         if (bladeObject) {
             // Needs more than min platforms since the last hazard and a 1 in 9 roll, and not in
             // power mode.
-            if (count > min && !PlayerView.Instance.isInPowerMode && Random.Range(0, 9) == 0
-                && !PlayerView.Instance.isInPowerMode)
+            if (count > min && !PlayerView.Instance.isInPowerMode && Random.Range(0, 9) == 0)
             {
                 return true;
             }
